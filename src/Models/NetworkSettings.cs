@@ -33,9 +33,7 @@ namespace Ixdalin.AMCIPConfig.Contracts.Models
             // An empty hostname throws ArgumentNullException, not ArgumentException.
             if(string.IsNullOrEmpty(hostname))
                 throw new ArgumentNullException(nameof(hostname));
-            // This check accepts 0, although the Range attribute above starts at 1; the attributes
-            // are not enforced by this constructor.
-            if(0>port || port>65535)
+            if(1>port || port>65535)
                 throw new ArgumentOutOfRangeException(nameof(port));
             // Length counts UTF-16 characters; for example a 15-character name throws.
             if(hostname.Length > 14)
