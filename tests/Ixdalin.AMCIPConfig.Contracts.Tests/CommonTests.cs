@@ -20,7 +20,11 @@ namespace Ixdalin.AMCIPConfig.Contracts.Tests
             {
                 this.Rules.Add(new DelegateRule<Model>(nameof(Hostname), "Hostname required",
                                                        model => !string.IsNullOrEmpty(model.Hostname)));
-                this.Rules.Add(new AsyncDelegateRule<Model>(nameof(Remark), model => Task.FromResult(model.Remark)));
+                this.Rules.Add(new AsyncDelegateRule<Model>(nameof(Remark), async model =>
+                {
+                    await Task.Yield();
+                    return model.Remark;
+                }));
             }
 
             public string Hostname
@@ -33,6 +37,14 @@ namespace Ixdalin.AMCIPConfig.Contracts.Tests
             {
                 get { return this._remark; }
                 set { this.SetProperty(ref this._remark, value); }
+            }
+        }
+
+        // Like a UI dispatcher's thread while it validates: work posted to it waits and does not run.
+        private sealed class DispatcherContext: SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback callback, object state)
+            {
             }
         }
 
@@ -92,6 +104,16 @@ namespace Ixdalin.AMCIPConfig.Contracts.Tests
             model.Remark = null;
             Assert.Equal(new object[] { "Hostname required" }, model.GetErrors().Cast<object>());
             Assert.Equal(new[] { nameof(Model.Hostname), nameof(Model.Remark) }, changed);
+
+            Model onDispatcher = null;
+            var thread = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new DispatcherContext());
+                onDispatcher = new Model { Remark = "busy" };
+            }) { IsBackground = true };
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(5)));
+            Assert.Equal(new object[] { "busy" }, onDispatcher.GetErrors(nameof(Model.Remark)).Cast<object>());
         }
 
         [Fact]

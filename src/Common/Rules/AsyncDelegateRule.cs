@@ -46,9 +46,10 @@ namespace Ixdalin.AMCIPConfig.Contracts.Common.Rules
         /// <returns> true if the rule is fullfilled (ok), otherwise false </returns>
         public override bool Apply(T obj)
         {
-            // Blocks the calling thread until the task finishes; the resulting string becomes the
+            // Runs the rule on the thread pool, so its awaits don't resume on the calling (UI)
+            // thread that is blocked here until the task finishes; the resulting string becomes the
             // error, and null means the rule passed.
-            _error = _rule.Invoke(obj).GetAwaiter().GetResult();
+            _error = Task.Run(() => _rule.Invoke(obj)).GetAwaiter().GetResult();
 
             // An empty string is not null, so it still counts as a failure.
             return _error == null;
