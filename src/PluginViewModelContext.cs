@@ -22,9 +22,7 @@ namespace Ixdalin.AMCIPConfig.Contracts
         {
             // The input is copied once, so later changes to the source sequence do not affect this
             // context.
-            var deviceList = devices?.ToList() ?? throw new ArgumentNullException(nameof(devices));
-
-            this.Devices = deviceList;
+            this.Devices = devices?.ToList() ?? throw new ArgumentNullException(nameof(devices));
             // The list is assigned before the empty check, but the exception still leaves no
             // usable instance.
             if(this.Devices.Count == 0)

@@ -32,9 +32,7 @@ namespace Ixdalin.AMCIPConfig.Contracts.Common
             await _semaphore.WaitAsync(cancellationToken).ConfigureAwait(false);
             // Each handle releases once per Dispose; disposing the same handle twice releases
             // twice and throws once the count would go above one.
-            var releaser = new ReleaseLock(() => _semaphore.Release());
-
-            return releaser;
+            return new ReleaseLock(() => _semaphore.Release());
         }
 
         #region IDisposable Members
