@@ -23,7 +23,7 @@ namespace Ixdalin.AMCIPConfig.Contracts.Models
         /// <exception cref="System.ArgumentOutOfRangeException">port</exception>
         /// <exception cref="System.ArgumentException">Name exceeds max. length of 14 chars - hostname</exception>
         public NetworkSettings([MaxLength(14)] string hostname,
-                               [Range(1, 65535)] int  port,
+                               [Range(1, IPEndPoint.MaxPort)] int port,
                                bool                   useDHCP        = true,
                                IPAddress              staticAddress = null,
                                bool                   useGateway    = false,
@@ -33,7 +33,7 @@ namespace Ixdalin.AMCIPConfig.Contracts.Models
             // An empty hostname throws ArgumentNullException, not ArgumentException.
             if(string.IsNullOrEmpty(hostname))
                 throw new ArgumentNullException(nameof(hostname));
-            if(1>port || port>65535)
+            if(1>port || port>IPEndPoint.MaxPort)
                 throw new ArgumentOutOfRangeException(nameof(port));
             // Length counts UTF-16 characters; for example a 15-character name throws.
             if(hostname.Length > 14)
