@@ -159,7 +159,7 @@ namespace Ixdalin.AMCIPConfig.Contracts.Models
             }
 
             // Serial numbers are compared with ordinal, case-sensitive string equality.
-            return obj is Device m && Equals(Id, m.Id);
+            return obj is Device other && Equals(Id, other.Id);
         }
 
         #endregion Public Methods
